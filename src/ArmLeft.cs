@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Found by Skeleton through GetComponentsInChildren and kept in ArmsL.
+/// </summary>
+public class ArmLeft : Arm
+{
+}

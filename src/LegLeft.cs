@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Found by Skeleton through GetComponentsInChildren and kept in LegsL.
+/// </summary>
+public class LegLeft : Leg
+{
+}

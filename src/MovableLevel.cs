@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class MovableLevel : MonoBehaviour
+{
+    public Collider2D WalkableArea;
+    public Grid WalkableGrid;
+    public ContactFilter2D PlayerContactFilter;
+
+    private Collider2D[] _colliders;
+
+    void Awake()
+    {
+        // Overwrites any inspector value with this object's own collider.
+        WalkableArea = GetComponent<Collider2D>();
+        _colliders = GetComponentsInChildren<Collider2D>();
+        for (int i = 0; i < _colliders.Length; i++)
+        {
+            if (_colliders[i].CompareTag("Edible"))
+            {
+                // Edible colliders are nulled, not removed, so the array length stays and checks
+                // skip nulls.
+                _colliders[i] = null;
+            }
+        }
+        WalkableGrid = GetComponent<Grid>();
+        Debug.Log("Colliders: " + _colliders.Length);
+    }
+
+    public bool IsWalkable(Vector3 pos)
+    {
+        foreach (var col in _colliders)
+        {
+            if (col != null && col.tag != "Edible" && col.OverlapPoint(pos))
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// nextPos is added to the feet position, so callers must pass a full world position here.
+    /// </summary>
+    public bool IsWalkable(Collider2D feetCollider, Vector3 nextPos)
+    {
+        if (feetCollider == null)
+        {
+            return false;
+        }
+
+        Vector3 originalPos = feetCollider.transform.position;
+        // Moves the collider only to test the overlap, then puts it back before returning.
+        feetCollider.transform.position = originalPos + nextPos;
+
+        var contacts = new List<Collider2D>();
+        // NoFilter means the inspector filter's settings are not used.
+        int cnt = feetCollider.OverlapCollider(PlayerContactFilter.NoFilter(), contacts);
+
+        feetCollider.transform.position = originalPos;
+
+        // Any overlap at all, of any object, counts as blocked.
+        if (cnt > 0)
+        {
+            return false;
+        }
+        return true;
+    }
+}

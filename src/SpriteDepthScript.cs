@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class SpriteDepthScript : MonoBehaviour
+{
+    private SpriteRenderer _sr;
+    private Transform _t;
+    private Vector3 _v;
+
+    void Awake()
+    {
+        _sr = GetComponent<SpriteRenderer>();
+        _t = GetComponent<Transform>();
+    }
+
+    private void FixedUpdate()
+    {
+        _v = _t.position;
+        // Depth is taken from height here but never written back to the transform.
+        _v.z = _v.y;
+    }
+}
