@@ -2,6 +2,9 @@ using UnityEngine;
 
 public class Qiskit : MonoBehaviour
 {
+    // What ping is run with; a scene can point it at another host.
+    public string Arguments = "google.com";
+
     /// <summary>
     /// Runs ping once and blocks Start until it ends, logging its output.
     /// </summary>
@@ -10,7 +13,7 @@ public class Qiskit : MonoBehaviour
         System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo()
         {
             FileName = "ping",
-            Arguments = "google.com",
+            Arguments = Arguments,
             UseShellExecute = false,
             RedirectStandardOutput = true,
         };
