@@ -44,7 +44,7 @@ public class CharacterMover : MonoBehaviour
         // Tests a point a tenth of a unit past the step so the character stops just before a
         // blocking collider.
         Vector3 nextPos = _t.position + _movement + dir + (dir.normalized * 0.1f);
-        if (Level == null || (FeetCollider != null ? Level.IsWalkable(FeetCollider, nextPos) : Level.IsWalkable(nextPos + CollisionPoint)))
+        if (Level == null || (FeetCollider != null ? Level.IsWalkable(FeetCollider, nextPos - _t.position) : Level.IsWalkable(nextPos + CollisionPoint)))
         {
             // Moves add up across frames and are spent once in FixedUpdate.
             _movement += dir;

@@ -40,7 +40,7 @@ public class MovableLevel : MonoBehaviour
     }
 
     /// <summary>
-    /// nextPos is added to the feet position, so callers must pass a full world position here.
+    /// nextPos is the step to test, an offset from the feet collider's position.
     /// </summary>
     public bool IsWalkable(Collider2D feetCollider, Vector3 nextPos)
     {

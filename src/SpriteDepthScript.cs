@@ -15,7 +15,8 @@ public class SpriteDepthScript : MonoBehaviour
     private void FixedUpdate()
     {
         _v = _t.position;
-        // Depth is taken from height here but never written back to the transform.
+        // Depth follows height, so lower sprites are nearer.
         _v.z = _v.y;
+        _t.position = _v;
     }
 }
