@@ -5,6 +5,60 @@ using Xunit;
 public class MovementTests
 {
     [Fact]
+    public void HeldRightMovesTheLevelLeftUntilTheRockAndTurnsThePlayer()
+    {
+        Game.Load("PlayScene");
+        Transform level = Object.FindObjectOfType<MovableLevel>().transform;
+        Transform player = GameObject.FindWithTag("Player").transform;
+        Input.Axes["Horizontal"] = 1;
+        Engine.Run(1.0f);
+        // MaxSpeed 6 for a second, less the step still to be spent.
+        Assert.Equal(-6.0f, level.position.x, 0.15f);
+        Engine.Run(1.0f);
+        // The rock at 8 stops the player a little short of it.
+        Assert.InRange(level.position.x, -7.5f, -7.2f);
+        Assert.True(player.localScale.x > 0);
+        Input.Axes["Horizontal"] = -1;
+        Engine.Run(0.1f);
+
+        Assert.True(player.localScale.x < 0);
+        Assert.All(player.GetComponentsInChildren<Animator>(true), a => Assert.Equal(!a.CompareTag("Mouth"), a.Floats.ContainsKey("move_speed")));
+    }
+
+    [Fact]
+    public void MouseButtonMovesThePlayerTowardsThePoint()
+    {
+        Game.Load("PlayScene");
+        Transform level = Object.FindObjectOfType<MovableLevel>().transform;
+        Engine.Run(0.5f);
+        Assert.Equal(Vector3.zero, level.position);
+        Input.MouseButtons.Add(0);
+        Input.mousePosition = new Vector3(0, -3, 0);
+        Engine.Run(0.5f);
+
+        // The level moves up as the player walks down at MaxSpeed.
+        Assert.Equal(3.0f, level.position.y, 0.15f);
+        Assert.Equal(0.0f, level.position.x);
+    }
+
+    [Fact]
+    public void EdiblesWalkAboutOneUnitASecond()
+    {
+        Game.Load("PlayScene");
+        Object.FindObjectOfType<Eater>().enabled = false;
+        Engine.Run(0.1f);
+        Transform edible = Object.FindObjectOfType<Edible>().transform;
+        float walked = 0;
+        for (int i = 0; i < 50; i++)
+        {
+            Vector3 before = edible.position;
+            Engine.Run(Engine.Step);
+            walked += new Vector3(edible.position.x - before.x, edible.position.y - before.y, 0).magnitude;
+        }
+        Assert.Equal(1.0f, walked, 0.05f);
+    }
+
+    [Fact]
     public void FeetStopJustShortOfAnObstacle()
     {
         Engine.Reset();
