@@ -50,14 +50,17 @@ public class MovableLevel : MonoBehaviour
         }
 
         Vector3 originalPos = feetCollider.transform.position;
-        // Moves the collider only to test the overlap, then puts it back before returning.
+        // Moves the collider only to test the overlap, then puts it back before returning; each
+        // move is synced, as physics takes transforms only at its step.
         feetCollider.transform.position = originalPos + nextPos;
+        Physics2D.SyncTransforms();
 
         var contacts = new List<Collider2D>();
         // NoFilter means the inspector filter's settings are not used.
         int cnt = feetCollider.OverlapCollider(PlayerContactFilter.NoFilter(), contacts);
 
         feetCollider.transform.position = originalPos;
+        Physics2D.SyncTransforms();
 
         // Any overlap at all, of any object, counts as blocked.
         if (cnt > 0)

@@ -85,6 +85,10 @@ public class MovementTests
         // Free until the feet, a tenth of a unit and a step ahead, would touch the rock at 5.5.
         Assert.InRange(walker.position.x, 4.6f, 4.8f);
         Assert.Equal(1, walker.position.y);
+        // Not held in the rock: the way back is free.
+        Input.Axes["Horizontal"] = -1;
+        Engine.Run(0.5f);
+        Assert.InRange(walker.position.x, 1.8f, 2.0f);
     }
 
     [Fact]

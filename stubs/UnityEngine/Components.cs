@@ -39,6 +39,8 @@ public class Grid : Behaviour
 public abstract class Collider2D : Behaviour
 {
     public Vector3 offset;
+    // The position the physics last took from the transform; queries read this one.
+    internal Vector3 _position;
 
     internal abstract Vector3 Extents { get; }
 
@@ -50,13 +52,13 @@ public abstract class Collider2D : Behaviour
     public int OverlapCollider(ContactFilter2D contactFilter, List<Collider2D> results)
     {
         results.Clear();
-        results.AddRange(Object.FindObjectsOfType<Collider2D>().Where(c => c != this && c.Overlaps(transform.position + offset, Extents)));
+        results.AddRange(Object.FindObjectsOfType<Collider2D>().Where(c => c != this && c.Overlaps(_position + offset, Extents)));
         return results.Count;
     }
 
     private bool Overlaps(Vector3 center, Vector3 extents)
     {
-        Vector3 d = transform.position + offset - center;
+        Vector3 d = _position + offset - center;
         Vector3 e = Extents + extents;
         return enabled && gameObject.activeInHierarchy && Math.Abs(d.x) < e.x && Math.Abs(d.y) < e.y;
     }
@@ -67,6 +69,21 @@ public class BoxCollider2D : Collider2D
     public Vector3 size = Vector3.one;
 
     internal override Vector3 Extents => size * 0.5f;
+}
+
+/// <summary>
+/// Colliders take their transforms' positions only at the physics step or here, as in the engine
+/// with its automatic sync off, the default.
+/// </summary>
+public static class Physics2D
+{
+    public static void SyncTransforms()
+    {
+        foreach (var c in Engine.Components.OfType<Collider2D>())
+        {
+            c._position = c.transform.position;
+        }
+    }
 }
 
 public struct ContactFilter2D

@@ -32,6 +32,7 @@ public static class Engine
         {
             Send("Start");
             Send("FixedUpdate");
+            Physics2D.SyncTransforms();
             Send("Update");
             for (int j = 0; j < Components.Count; j++)
             {
