@@ -26,8 +26,7 @@ public class GameSession : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // GetKeyDown read in FixedUpdate can miss a press that happens between physics steps.
-        if (Time.timeSinceLevelLoad > _gameDuration || Input.GetKeyDown(KeyCode.K))
+        if (Time.timeSinceLevelLoad > _gameDuration)
         {
             MoveToGameOver();
         }
@@ -40,11 +39,6 @@ public class GameSession : MonoBehaviour
         if (Timer != null)
         {
             Timer.text = $"{(int)RemainingTime}";
-        }
-
-        if (Input.GetKeyDown(KeyCode.Escape))
-        {
-            Application.Quit();
         }
     }
 
@@ -60,6 +54,15 @@ public class GameSession : MonoBehaviour
 
     void Update()
     {
-        
+        // Keys are read once a frame, as a frame may have no physics step to see a press.
+        if (Input.GetKeyDown(KeyCode.K))
+        {
+            MoveToGameOver();
+        }
+
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            Application.Quit();
+        }
     }
 }

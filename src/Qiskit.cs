@@ -17,7 +17,7 @@ public class Qiskit : MonoBehaviour
             UseShellExecute = false,
             RedirectStandardOutput = true,
         };
-        System.Diagnostics.Process p = new System.Diagnostics.Process()
+        using System.Diagnostics.Process p = new System.Diagnostics.Process()
         {
             StartInfo = startInfo,
         };
