@@ -99,20 +99,20 @@ public class Skeleton : MonoBehaviour
 
     private float[] Distribute(int itemCount)
     {
-        float[] eggs = new float[itemCount];
+        float[] weights = new float[itemCount];
         float sum = 0.0f;
-        for (int i = 0; i < eggs.Length; i++)
+        for (int i = 0; i < weights.Length; i++)
         {
-            eggs[i] = UnityEngine.Random.value;
-            sum += eggs[i];
+            weights[i] = UnityEngine.Random.value;
+            sum += weights[i];
         }
-        for (int i = 0; i < eggs.Length; i++)
+        for (int i = 0; i < weights.Length; i++)
         {
             // Weights are divided by their sum so they add up to 1.
-            eggs[i] = eggs[i] / sum;
+            weights[i] = weights[i] / sum;
         }
 
-        return eggs;
+        return weights;
     }
 
     private void ShowMostProminent<T>(List<T> list) where T : BodyPart
@@ -143,9 +143,9 @@ public class Skeleton : MonoBehaviour
             if (item == mostProminent && mostProminent != null)
             {
                 // Show the most prominent thing if it's large enough
-                bool sw = mostProminent.Value >= threshold || item is Torso;
-                item.gameObject.SetActive(sw);
-                if (sw)
+                bool show = mostProminent.Value >= threshold || item is Torso;
+                item.gameObject.SetActive(show);
+                if (show)
                 {
                     item.DoFlash();
                 }
