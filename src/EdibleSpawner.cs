@@ -37,7 +37,7 @@ public class EdibleSpawner : MonoBehaviour
 
     private void SpawnEdible()
     {
-        // Parent should not really matter on an edible object, so using this transform's
+        // Parent should not really matter on an edible object, so using this transform's parent.
         Edible e = Instantiate(EdiblePrefab, _rt.parent);
         e.transform.position = GetRandomPosition();
     }
