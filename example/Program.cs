@@ -96,7 +96,7 @@ public static class Program
         Scenes.Register();
         SceneManager.LoadScene("IntroScene");
         string line;
-        while (!Engine.Quitted && (line = Console.ReadLine()) != null)
+        while (!Engine.HasQuit && (line = Console.ReadLine()) != null)
         {
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0)

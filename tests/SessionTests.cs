@@ -83,7 +83,7 @@ public class SessionTests
         Game.Load("PlayScene");
         Input.KeysDown.Add(KeyCode.Escape);
         Engine.Run(1.0f);
-        Assert.True(Engine.Quitted);
+        Assert.True(Engine.HasQuit);
     }
 
     [Fact]

@@ -21,14 +21,14 @@ public static class Engine
     internal static int Frames;
     internal static int LevelFrame;
 
-    public static bool Quitted { get; internal set; }
+    public static bool HasQuit { get; internal set; }
 
     /// <summary>
     /// Runs frames of Step game time each until that much time has passed or the game quits.
     /// </summary>
     public static void Run(float seconds)
     {
-        for (int i = (int)Math.Round(seconds / Step); i > 0 && !Quitted; i--)
+        for (int i = (int)Math.Round(seconds / Step); i > 0 && !HasQuit; i--)
         {
             Send("Start");
             Send("FixedUpdate");
@@ -60,7 +60,7 @@ public static class Engine
         Doomed.Clear();
         PendingScene = null;
         Frames = LevelFrame = 0;
-        Quitted = false;
+        HasQuit = false;
         Input.Axes.Clear();
         Input.MouseButtons.Clear();
         Input.KeysDown.Clear();
@@ -175,7 +175,7 @@ public static class Random
 
 public static class Application
 {
-    public static void Quit() => Engine.Quitted = true;
+    public static void Quit() => Engine.HasQuit = true;
 }
 
 public static class Debug
